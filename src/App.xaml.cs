@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace JayTranslator
+{
+    public partial class App : Application
+    {
+    }
+}
