@@ -181,14 +181,13 @@ namespace JayTranslator
                
                 try
                 {
-                    // Only lines with ';' are fields. Any other non-empty line becomes the name,
+                    // Only lines with ';' are fields. Any other non-blank line becomes the name,
                     // so the last such line wins.
                     if (line.Contains(";"))
                     {
-                        // Splits on every ':'. Only the first two parts are used, so text after a
-                        // second colon is dropped, and a line with ';' but no ':' throws and shows
-                        // the error box.
-                        var lines = line.Split(new char[] { ':' });
+                        // Splits at the first ':' only, so the value keeps its colons. A line with
+                        // ';' but no ':' throws and shows the error box.
+                        var lines = line.Split(new char[] { ':' }, 2);
                         lines[1] = lines[1].Replace(";", "");
                         if (lines[0].ToLower().Contains("item"))
                         {
@@ -197,9 +196,9 @@ namespace JayTranslator
                             lines[1] = lines[1].Trim(new char[] { ';', '\r' });
                             if (lines[1].ToLower().Contains("(x"))
                             {
-                                // Splits a lower-cased copy, so the name is stored in lower case;
-                                // "Rope(x 3)" gives name "rope" and quantity 3.
-                                var itemQuantity = lines[1].ToLower().Split(new string[] { "(x" }, StringSplitOptions.None);
+                                // Splits on "(x" or "(X"; "Rope(x 3)" gives name "Rope" and
+                                // quantity 3.
+                                var itemQuantity = lines[1].Split(new string[] { "(x", "(X" }, StringSplitOptions.None);
 
                                 addItem.Name = itemQuantity[0];
                                 int quantity = 0;
@@ -215,17 +214,15 @@ namespace JayTranslator
                             {
                                 var hopeNumber = lines[1].ToLower().Split(new char[] { 'x' });
                                 int quantity = 0;
-                                // Takes the first piece between 'x's that holds a digit; quantity
-                                // ends as the last single-digit value seen, not the whole number.
-                                // In "arrows x 12" the piece " 12" is found and quantity becomes
-                                // 2.
+                                // Takes the first piece between 'x's that holds a digit, and the
+                                // quantity from all of its digits: "arrows x 12" gives 12.
                                 string realNumber = hopeNumber.FirstOrDefault(x => !string.IsNullOrEmpty(GetFirstNumbers(x, ref quantity)));
                                 if (!string.IsNullOrEmpty(realNumber))
                                 {
                                     // Removes the found piece from the text, then trims 'x' and
                                     // spaces; any other 'x' letters in the name stay.
                                     addItem.Name = lines[1].Replace(realNumber, "").Trim(new char[] { 'x' }).Trim();
-                                    addItem.Quantity = quantity;
+                                    addItem.Quantity = int.Parse(GetFirstNumbers(realNumber, ref quantity));
                                 }
                                 else
                                 {
@@ -255,9 +252,8 @@ namespace JayTranslator
                             {
                                 addSkill.Name = lines[1].Split(new string[] { "lv" }, StringSplitOptions.None)[0].Trim();
                                 int lvl = 0;
-                                // Takes five characters from "lv"; fewer than five left throws,
-                                // and that line is dropped with the error box.
-                                string l = lines[1].Substring(lines[1].ToLower().IndexOf("lv"), 5);
+                                // Reads from "lv" to the end of the value.
+                                string l = lines[1].Substring(lines[1].ToLower().IndexOf("lv"));
                                 l = l.Replace("lv", "");
                                 l = l.Replace("l ", "").Trim();
                                 l = GetFirstNumbers(l, ref lvl);
@@ -332,7 +328,7 @@ namespace JayTranslator
                     }
                     else
                     {
-                        if (!string.IsNullOrEmpty(line))
+                        if (!string.IsNullOrWhiteSpace(line))
                         {
                             Name.Text = line.Trim();
                         }
