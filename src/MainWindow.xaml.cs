@@ -172,10 +172,10 @@ namespace JayTranslator
             statuses.Clear();
             notes.Clear();
             names.Clear();
-            // Every occurrence anywhere in the text is removed, including "UC " inside a later
-            // line, not only the header.
-            jayText.Text = jayText.Text.Replace(":Jay: ", "");
-            jayText.Text = jayText.Text.Replace("UC ", "");
+            // Only the first occurrence, the header's, is removed, so "UC " inside a later line
+            // stays.
+            jayText.Text = new System.Text.RegularExpressions.Regex(":Jay: ").Replace(jayText.Text, "", 1);
+            jayText.Text = new System.Text.RegularExpressions.Regex("UC ").Replace(jayText.Text, "", 1);
             foreach(var line in jayText.Text.Split(new char[]{'\n'}))
             {
                
@@ -250,10 +250,11 @@ namespace JayTranslator
                             Skill addSkill = new Skill();
                             if (lines[1].ToLower().ToLower().Contains("lv"))
                             {
-                                addSkill.Name = lines[1].Split(new string[] { "lv" }, StringSplitOptions.None)[0].Trim();
+                                addSkill.Name = lines[1].Substring(0, lines[1].ToLower().LastIndexOf("lv")).Trim();
                                 int lvl = 0;
-                                // Reads from "lv" to the end of the value.
-                                string l = lines[1].Substring(lines[1].ToLower().IndexOf("lv"));
+                                // Reads from the last "lv" to the end of the value, so a name such
+                                // as "Silver Tongue" keeps its own "lv".
+                                string l = lines[1].Substring(lines[1].ToLower().LastIndexOf("lv"));
                                 l = l.Replace("lv", "");
                                 l = l.Replace("l ", "").Trim();
                                 l = GetFirstNumbers(l, ref lvl);
