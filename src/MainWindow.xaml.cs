@@ -205,7 +205,7 @@ namespace JayTranslator
                                 // The digits are collected anywhere after "(x", so "(x 1)2" reads
                                 // as 12. With no digits TryParse fails and the quantity keeps its
                                 // default.
-                                if (int.TryParse(GetFirstNumbers(itemQuantity[1],ref quantity), out quantity))
+                                if (int.TryParse(GetDigits(itemQuantity[1],ref quantity), out quantity))
                                 {
                                     addItem.Quantity = quantity;
                                 }
@@ -216,13 +216,13 @@ namespace JayTranslator
                                 int quantity = 0;
                                 // Takes the first piece between 'x's that holds a digit, and the
                                 // quantity from all of its digits: "arrows x 12" gives 12.
-                                string realNumber = hopeNumber.FirstOrDefault(x => !string.IsNullOrEmpty(GetFirstNumbers(x, ref quantity)));
+                                string realNumber = hopeNumber.FirstOrDefault(x => !string.IsNullOrEmpty(GetDigits(x, ref quantity)));
                                 if (!string.IsNullOrEmpty(realNumber))
                                 {
                                     // Removes the found piece from the text, then trims 'x' and
                                     // spaces; any other 'x' letters in the name stay.
                                     addItem.Name = lines[1].Replace(realNumber, "").Trim(new char[] { 'x' }).Trim();
-                                    addItem.Quantity = int.Parse(GetFirstNumbers(realNumber, ref quantity));
+                                    addItem.Quantity = int.Parse(GetDigits(realNumber, ref quantity));
                                 }
                                 else
                                 {
@@ -257,7 +257,7 @@ namespace JayTranslator
                                 string l = lines[1].Substring(lines[1].ToLower().LastIndexOf("lv"));
                                 l = l.Replace("lv", "");
                                 l = l.Replace("l ", "").Trim();
-                                l = GetFirstNumbers(l, ref lvl);
+                                l = GetDigits(l, ref lvl);
                                 // int.Parse throws when no digit follows "lv", dropping the skill
                                 // line.
                                 addSkill.Level = int.Parse(l);
@@ -371,15 +371,15 @@ namespace JayTranslator
         }
 
         /// <summary>
-        /// Collects every digit in the string, not only the leading run: "a1b2" gives "12". q ends
-        /// as the last digit parsed, or 0 when the last character is not a digit.
+        /// Collects every digit in the string: "a1b2" gives "12". lastDigit ends as the last digit
+        /// parsed, or 0 when the last character is not a digit.
         /// </summary>
-        private static string GetFirstNumbers(string details,ref int q)
+        private static string GetDigits(string details,ref int lastDigit)
         {
             string number = "";
             foreach (var item in details)
             {
-                if (int.TryParse(item.ToString(),out q))
+                if (int.TryParse(item.ToString(),out lastDigit))
                 {
                     number += item.ToString();
                 }
