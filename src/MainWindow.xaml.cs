@@ -212,17 +212,17 @@ namespace JayTranslator
                             }
                             else if (lines[1].ToLower().Contains("x"))
                             {
-                                var hopeNumber = lines[1].ToLower().Split(new char[] { 'x' });
+                                var valuePieces = lines[1].ToLower().Split(new char[] { 'x' });
                                 int quantity = 0;
                                 // Takes the first piece between 'x's that holds a digit, and the
                                 // quantity from all of its digits: "arrows x 12" gives 12.
-                                string realNumber = hopeNumber.FirstOrDefault(x => !string.IsNullOrEmpty(GetDigits(x, ref quantity)));
-                                if (!string.IsNullOrEmpty(realNumber))
+                                string quantityPiece = valuePieces.FirstOrDefault(x => !string.IsNullOrEmpty(GetDigits(x, ref quantity)));
+                                if (!string.IsNullOrEmpty(quantityPiece))
                                 {
                                     // Removes the found piece from the text, then trims 'x' and
                                     // spaces; any other 'x' letters in the name stay.
-                                    addItem.Name = lines[1].Replace(realNumber, "").Trim(new char[] { 'x' }).Trim();
-                                    addItem.Quantity = int.Parse(GetDigits(realNumber, ref quantity));
+                                    addItem.Name = lines[1].Replace(quantityPiece, "").Trim(new char[] { 'x' }).Trim();
+                                    addItem.Quantity = int.Parse(GetDigits(quantityPiece, ref quantity));
                                 }
                                 else
                                 {
@@ -254,13 +254,13 @@ namespace JayTranslator
                                 int lvl = 0;
                                 // Reads from the last "lv" to the end of the value, so a name such
                                 // as "Silver Tongue" keeps its own "lv".
-                                string l = lines[1].Substring(lines[1].ToLower().LastIndexOf("lv"));
-                                l = l.Replace("lv", "");
-                                l = l.Replace("l ", "").Trim();
-                                l = GetDigits(l, ref lvl);
+                                string levelText = lines[1].Substring(lines[1].ToLower().LastIndexOf("lv"));
+                                levelText = levelText.Replace("lv", "");
+                                levelText = levelText.Replace("l ", "").Trim();
+                                levelText = GetDigits(levelText, ref lvl);
                                 // int.Parse throws when no digit follows "lv", dropping the skill
                                 // line.
-                                addSkill.Level = int.Parse(l);
+                                addSkill.Level = int.Parse(levelText);
                             }
                             else
                             {
