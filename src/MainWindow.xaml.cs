@@ -248,7 +248,7 @@ namespace JayTranslator
                         else if (lines[0].ToLower().Contains("skill"))
                         {
                             Skill addSkill = new Skill();
-                            if (lines[1].ToLower().ToLower().Contains("lv"))
+                            if (lines[1].ToLower().Contains("lv"))
                             {
                                 addSkill.Name = lines[1].Substring(0, lines[1].ToLower().LastIndexOf("lv")).Trim();
                                 int lvl = 0;
