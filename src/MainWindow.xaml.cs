@@ -250,11 +250,12 @@ namespace JayTranslator
                             Skill addSkill = new Skill();
                             if (lines[1].ToLower().Contains("lv"))
                             {
-                                addSkill.Name = lines[1].Substring(0, lines[1].ToLower().LastIndexOf("lv")).Trim();
+                                int levelStart = lines[1].ToLower().LastIndexOf("lv");
+                                addSkill.Name = lines[1].Substring(0, levelStart).Trim();
                                 int lvl = 0;
                                 // Reads from the last "lv" to the end of the value, so a name such
                                 // as "Silver Tongue" keeps its own "lv".
-                                string levelText = lines[1].Substring(lines[1].ToLower().LastIndexOf("lv"));
+                                string levelText = lines[1].Substring(levelStart);
                                 levelText = levelText.Replace("lv", "");
                                 levelText = levelText.Replace("l ", "").Trim();
                                 levelText = GetDigits(levelText, ref lvl);
